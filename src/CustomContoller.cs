@@ -442,8 +442,8 @@ public class CustomContoller : MonoBehaviour
 
         if (LevelManager.Instance.currentLevel.isEnableTime)
         {
-            // After TotalSeconds reaches 0, TimeOver is called on every frame that Update still
-            // runs.
+            // When TotalSeconds reaches 0, TimeOver is called once. loseCheck keeps it from
+            // running again on the frames that Update still runs.
             if (TotalSeconds > 0)
             {
 
@@ -452,8 +452,9 @@ public class CustomContoller : MonoBehaviour
 
             }
 
-            else
+            else if (!loseCheck)
             {
+                loseCheck = true;
                 TimeOver();
             }
 
@@ -467,11 +468,11 @@ public class CustomContoller : MonoBehaviour
         print("number2  : " + enemeydinoCounter);
 
 
-        // This check runs every frame, so LevelSuccess is started again on each frame while the
-        // kill count equals NumOfEnemies. The lifeadd flag limits the life and 50-coin grant to
-        // once per play.
-        if (LevelManager.Instance.currentLevel.NumOfEnemies == enemeydinoCounter)
+        // winCheck makes LevelSuccess start only once per play, when the kill count reaches
+        // NumOfEnemies. The lifeadd flag limits the life and 50-coin grant to once per play.
+        if (LevelManager.Instance.currentLevel.NumOfEnemies == enemeydinoCounter && !winCheck)
         {
+            winCheck = true;
             StartCoroutine("LevelSuccess");
 
 

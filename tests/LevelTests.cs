@@ -124,6 +124,12 @@ public class LevelTests
         Assert.True(c.loseDialog.gameObject.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Music());
+
+        c.ReviveVideo();
+        GameManager.Instance.ShowRewardVideo();
+        LevelScene.Wait(1);
+        Assert.False(c.loseDialog.gameObject.activeSelf);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -153,9 +159,12 @@ public class LevelTests
     {
         CustomContoller c = Play(3, 1, coins: 40);
         LevelScene.Kill(false);
-        LevelScene.Wait(3);
+        LevelScene.Wait(1);
+        // A slow frame, past the 1.6 s wait.
+        Engine.Frame(1);
         Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("Lives"));
+        Assert.Equal(40, PlayerPrefs.GetInt("levelbonus"));
 
         c.replay(true);
         LevelScene.Wait(0.1f);
